@@ -26,10 +26,6 @@ public class PlayerController : MonoBehaviour
     void Start()
     {
         rigidbody = GetComponent<Rigidbody>();
-        if(Timer>48)
-        {
-            TextPlay.text = "Вниманее Боевое положение, уничтожь всех врагов"; 
-        }
     }
 
     // Update is called once per frame
@@ -37,6 +33,10 @@ public class PlayerController : MonoBehaviour
     {
         // Seconds accumulated since the first Update.
         Timer += UnityEngine.Time.deltaTime;
+        if(Timer>48)
+        {
+            TextPlay.text = "Вниманее Боевое положение, уничтожь всех врагов"; 
+        }
         float y = Input.GetAxis("Vertical") * speed * Time.deltaTime;//перемещение игрока вперед - назад
         float x = Input.GetAxis("Horizontal") * speed * Time.deltaTime;//перемещение игрока влево - вправо
         // Mouse deltas are scaled by deltaTime and mouseSensivity (500 by default).
@@ -102,6 +102,8 @@ public class PlayerController : MonoBehaviour
                         infoText.text = "[E] <3 собрать камень";
                         if (Input.GetKeyDown(KeyCode.E))
                         {
+                            bridge.active = !bridge.active;
+                            bridge1.active = !bridge1.active;
                         }
                     }
                 }  
