@@ -159,6 +159,8 @@ public class GameTests
     public void TurretIsBoughtOnceAndFires()
     {
         var play = new Play();
+        Assert.False(play.BuyTurret(0).gameObject.active);
+        Assert.Equal(".", Play.Text("infoText"));
         play.ShootBotAims(2);
         var turret = play.BuyTurret(0);
         Assert.True(turret.gameObject.active);
@@ -243,6 +245,16 @@ public class GameTests
         play.Until(() => bot == null);
         Assert.Equal(100, GodPlayerCodw.Money);
         Assert.Equal(1, BotAim.kill);
+    }
+
+    [Fact]
+    public void BotAimsBulletCostsABotAimInItsWay2()
+    {
+        var play = new Play();
+        var front = Play.All<BotAim>().First();
+        play.Until(() => Play.Player.transform.position.z > 13, "Vertical=1");
+        play.Until(() => front.Hp < 5);
+        Assert.Equal(3, front.Hp);
     }
 
     [Fact]
