@@ -57,9 +57,9 @@ namespace UnityEngine
                 agent.transform.position = distance <= step ? agent.destination : p + (agent.destination - p) * (step / distance);
             }
             Collide(colliders, before);
-            foreach (var b in All<MonoBehaviour>()) Send(b, "Update");
+            foreach (var b in All<MonoBehaviour>().Where(b => b.started)) Send(b, "Update");
             GUI.boxes.Clear();
-            foreach (var b in All<MonoBehaviour>()) Send(b, "OnGUI");
+            foreach (var b in All<MonoBehaviour>().Where(b => b.started)) Send(b, "OnGUI");
             for (int i = 0; i < destroys.Count; i++)
             {
                 if (destroys[i].time > 1e-4f) destroys[i] = (destroys[i].obj, destroys[i].time - deltaTime);

@@ -2,7 +2,6 @@
 // Transform with the members that the scripts call.
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -30,8 +29,8 @@ namespace UnityEngine
 
         public override int GetHashCode() => id;
 
-        /// <summary>Clones the GameObject of original with its components and children; references
-        /// inside the copied scripts to the original's objects point at their copies.</summary>
+        /// <summary>Clones the GameObject of original with its components and children and returns the
+        /// clone's matching component.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var source = original as GameObject ?? ((Component)(Object)original).gameObject;
@@ -39,11 +38,6 @@ namespace UnityEngine
             var copy = Clone(source, null, copies);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (var script in copies.Values.OfType<MonoBehaviour>())
-                for (var type = script.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
-                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (field.GetValue(script) is Object value && copies.TryGetValue(value, out var to))
-                            field.SetValue(script, to);
             return (T)copies[original];
         }
 
