@@ -176,7 +176,7 @@ public class GameTests
     public void KillingAll36BotAimsOpensTheBridges()
     {
         var play = new Play();
-        var patrol = Play.All<BotAim>().Single(b => Vector3.Distance(b.points[0].transform.position, b.points[1].transform.position) > 1);
+        var patrol = Play.All<BotAim>().Single(Play.Patrols);
         play.ShootBotAims(35);
         play.Aim(new Vector3(-45, 21, 0));
         play.Until(() => Play.Player.transform.position.x < -44, "Vertical=1");
@@ -228,7 +228,7 @@ public class GameTests
     public void PatrolBotWalksChasesFiresAndPaysOnDeath()
     {
         var play = new Play();
-        var bot = Play.All<BotAim>().Single(b => Vector3.Distance(b.points[0].transform.position, b.points[1].transform.position) > 1);
+        var bot = Play.All<BotAim>().Single(Play.Patrols);
         var start = bot.transform.position;
         play.Until(() => bot.currentPoint == 1, "dt=0.05");
         play.Until(() => bot.currentPoint == 0, "dt=0.05");

@@ -71,6 +71,9 @@ public class Play
         Until(() => Vector3.Distance(Head.position, thing.transform.position) < reach, "Vertical=1");
     }
 
+    /// <summary>The BotAim whose points lie apart walks a route; the others stand.</summary>
+    public static bool Patrols(BotAim bot) => Vector3.Distance(bot.points[0].transform.position, bot.points[1].transform.position) > 1;
+
     /// <summary>Shoots BotAims with the pistol, nearest first, reloading when empty, until that many have
     /// died; the patrolling one is left alone.</summary>
     public void ShootBotAims(int kills)
@@ -78,7 +81,7 @@ public class Play
         while (BotAim.kill < kills)
         {
             if (Text("TextMes") == "0/20") Line("R");
-            var bot = All<BotAim>().Where(b => Vector3.Distance(b.points[0].transform.position, b.points[1].transform.position) < 1)
+            var bot = All<BotAim>().Where(b => !Patrols(b))
                 .OrderBy(b => Vector3.Distance(b.transform.position, Player.transform.position)).First();
             Aim(bot.transform.position, "Mouse0");
             Until(() => bot == null, "", 200);
