@@ -17,6 +17,7 @@ public class GodPlayerCodw : MonoBehaviour
     public AudioClip Sirena;
     public Text TextMes;
     float Timer;
+    AudioClip storyClip;
     /// <summary>
     /// Static, so it is shared with the bot scripts that pay out on kills, and reset to 0 on every
     /// Start.
@@ -97,14 +98,15 @@ public class GodPlayerCodw : MonoBehaviour
             TextMes.text = patroni_dla_APTECHKI.ToString() + "/" + 5;
             Money -= 2000;
         }
-        // PlayOneShot is called every frame in these windows, stacking a new copy of the clip each
-        // frame.
-        if(Timer <15)
+        // Each clip starts once, when its window is first reached.
+        if(Timer <15 && storyClip != KosmoCorabll)
         {
+            storyClip = KosmoCorabll;
             GetComponent<AudioSource>().PlayOneShot(KosmoCorabll);
         }
-        if(Timer>15 && Timer<50)
+        if(Timer>15 && Timer<50 && storyClip != Sirena)
         {
+            storyClip = Sirena;
             GetComponent<AudioSource>().PlayOneShot(Sirena);
         }
         // Falling below a height of 20 counts as death.

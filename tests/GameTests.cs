@@ -102,8 +102,12 @@ public class GameTests
         var play = new Play();
         play.Line("x50");
         Assert.StartsWith("Вы были пиратом", Play.Text("TextPlay"));
+        Assert.Equal(new[] { "KosmoCorabll" }, AudioSource.played);
         play.Line("x400");
         Assert.StartsWith("вы потратили", Play.Text("TextPlay"));
+        Assert.Empty(AudioSource.played);
+        play.Line("x400");
+        Assert.Equal(new[] { "Sirena" }, AudioSource.played);
         Assert.True(GameObject.Find("WaveMarker") != null);
         play.ClearFirstWave();
         play.Line("");
