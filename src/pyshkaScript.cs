@@ -39,8 +39,9 @@ public class pyshkaScript : MonoBehaviour
             // Deactivated rather than destroyed when Hp reaches zero.
             gameObject.active = false;
         }
-        // The last enemy in list order within 80 units becomes the target; it keeps its value when
-        // no enemy is in range.
+        // The last enemy in list order within 80 units becomes the target; none when no enemy is in
+        // range.
+        target = null;
         foreach(GameObject enemy in gameControl.GetComponent<GameControl>().enemies)
         {
             if(Vector3.Distance(transform.position, enemy.transform.position) < 80f)

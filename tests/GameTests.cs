@@ -295,6 +295,10 @@ public class GameTests
         play.Line("x20");
         Assert.Contains("ShotSound", AudioSource.played);
         Assert.Contains(Engine.Scene, o => o.tag == "pula2");
+        // Every enemy steps 1000 units aside, out of the turret's 80.
+        foreach (var enemy in Play.One<GameControl>().enemies) enemy.transform.position += new Vector3(1000, 0, 0);
+        play.Line("x20");
+        Assert.DoesNotContain("ShotSound", AudioSource.played);
         play.Aim(turret.transform.position, "Mouse0");
         play.Line("x30");
         Assert.True(turret.gameObject.active);
