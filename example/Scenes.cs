@@ -172,9 +172,8 @@ public static class Scenes
                 (gatherer.head, gatherer.infoText, gatherer.bridge, gatherer.bridge1, gatherer.speed) = (head, infoText, most, most1, 10);
                 break;
             case "PlayerController":
-                // Its speed is a velocity per frame, scaled by deltaTime once more.
                 var runner = player.AddComponent<PlayerController>();
-                (runner.head, runner.infoText, runner.bridge, runner.bridge1, runner.speed) = (head, infoText, most, most1, 500);
+                (runner.head, runner.infoText, runner.bridge, runner.bridge1, runner.speed) = (head, infoText, most, most1, 10);
                 runner.TextPlay = textPlay;
                 break;
             case "FirstPersonController":

@@ -37,8 +37,8 @@ public class PlayerController : MonoBehaviour
         {
             TextPlay.text = "Вниманее Боевое положение, уничтожь всех врагов"; 
         }
-        float y = Input.GetAxis("Vertical") * speed * Time.deltaTime;//перемещение игрока вперед - назад
-        float x = Input.GetAxis("Horizontal") * speed * Time.deltaTime;//перемещение игрока влево - вправо
+        float y = Input.GetAxis("Vertical") * speed;//перемещение игрока вперед - назад
+        float x = Input.GetAxis("Horizontal") * speed;//перемещение игрока влево - вправо
         // Mouse deltas are scaled by deltaTime and mouseSensivity (500 by default).
         float MouseX = Input.GetAxis("Mouse X") * Time.deltaTime * mouseSensivity;
         float MouseY = Input.GetAxis("Mouse Y") * Time.deltaTime * mouseSensivity;

@@ -351,10 +351,12 @@ public class GameTests
     static string Next(string box) => box.Split(':')[0] + ":" + (int.Parse(box.Split(':')[1]) + 1);
 
     [Fact]
-    public void PlayerControllerExitsAtVixodAndAlertsAfter48Seconds()
+    public void PlayerControllerWalksExitsAtVixodAndAlertsAfter48Seconds()
     {
         var play = new Play("Play", "PlayerController");
-        play.Line("dt=0.5 x95");
+        play.Line("Horizontal=-1 x50");
+        Assert.InRange(Play.Player.transform.position.x, -10.5f, -9.5f);
+        play.Line("dt=0.5 x93");
         Assert.Equal("", Play.Text("TextPlay"));
         play.Line("dt=0.5 x2");
         Assert.Equal("Вниманее Боевое положение, уничтожь всех врагов", Play.Text("TextPlay"));
