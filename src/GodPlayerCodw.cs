@@ -186,6 +186,7 @@ public class GodPlayerCodw : MonoBehaviour
         Physics.Raycast(ray1,out hit,20);
         if(hit.collider)
         {
+            infoText.text = ".";
             if(hit.collider.tag == "door")
             {
                 infoText.text = "Press [E] to <color=green>close</color> the door";

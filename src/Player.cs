@@ -40,10 +40,11 @@ public class Player : MonoBehaviour
         Ray ray = new Ray(head.transform.position, head.transform.forward * 3);
         Debug.DrawRay(head.transform.position, head.transform.forward * 3, Color.white);
         RaycastHit hit;
-        // Reach is 3 units; with no hit, hit.collider stays null and the prompt resets to ".".
+        // Reach is 3 units; with no hit, or a hit with no matching tag, the prompt resets to ".".
         Physics.Raycast(ray, out hit, 3);
         if (hit.collider)
         {
+            infoText.text = ".";
             // Tag "coin" gives wood and "coin1" gives stone; E destroys the object and adds one.
             if (hit.collider.tag == "coin")
             {

@@ -63,6 +63,7 @@ public class PlayerController : MonoBehaviour
         Physics.Raycast(ray, out hit, 3);
         if (hit.collider)
         {
+            infoText.text = ".";
             if (hit.collider.tag == "Vixod")
             {
                 infoText.text = "[E] Выйти";
@@ -72,8 +73,8 @@ public class PlayerController : MonoBehaviour
                     SceneManager.LoadScene("Menu");
                 }
             }
-            // This chain is separate from the "Vixod" check; for any tag it does not match,
-            // infoText keeps the earlier prompt.
+            // This chain is separate from the "Vixod" check; a tag that no check matches leaves
+            // the "." set above.
             if (hit.collider.tag == "coin")
             {
                 

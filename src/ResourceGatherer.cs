@@ -45,6 +45,7 @@ public class ResourceGatherer : MonoBehaviour
         Physics.Raycast(pickItemRay, out pickItemRayHit, 3);
         if(pickItemRayHit.collider)
         {
+            infoText.text = ".";
             if(pickItemRayHit.collider.tag == "coin")
             {
                 infoText.text = "[E] <3 собрать дерево";
