@@ -26,6 +26,7 @@ public class STRELBA : MonoBehaviour
     /// </summary>
     private string ammoMode = "pistol";
     private float strikeTimer = 0f;
+    private float moneyTimer = 0f;
     private float patroni_dla_pistoleta = 20f;
     /// <summary>
     /// Static, so one kit count is shared by all instances.
@@ -49,9 +50,11 @@ public class STRELBA : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Money grows by 5 only in a frame lasting a second or longer.
-        if(Time.deltaTime >= 1f)
+        // Money grows by 5 each second.
+        moneyTimer = moneyTimer + Time.deltaTime;
+        if(moneyTimer >= 1f)
         {
+            moneyTimer = 0;
 
             GodPlayerCodw.Money = GodPlayerCodw.Money + 5f;
         }

@@ -166,14 +166,18 @@ public class GameTests
         Assert.False(play.BuyTurret(0).gameObject.active);
         Assert.Equal(".", Play.Text("infoText"));
         play.ShootBotAims(2);
+        float money = GodPlayerCodw.Money;
         var turret = play.BuyTurret(0);
         Assert.True(turret.gameObject.active);
-        Assert.Equal(0, GodPlayerCodw.Money);
+        Assert.Equal(-200, Play.Paid(money));
+        money = GodPlayerCodw.Money;
         play.Until(() => BotAimwpos12.BazaKille > 0, "dt=0.05");
-        Assert.Equal(300 * BotAimwpos12.BazaKille, GodPlayerCodw.Money);
+        Assert.Equal(300 * BotAimwpos12.BazaKille, Play.Paid(money));
+        play.Line("");
         Assert.Equal("[E] поставить пушку", Play.Text("infoText"));
+        money = GodPlayerCodw.Money;
         play.BuyTurret(0);
-        Assert.Equal(300 * BotAimwpos12.BazaKille, GodPlayerCodw.Money);
+        Assert.Equal(0, Play.Paid(money));
     }
 
     [Fact]
@@ -244,10 +248,10 @@ public class GameTests
         play.Line("x50");
         Assert.True(Vector3.Distance(bot.transform.position, Play.Player.transform.position) < distance - 5);
         play.Until(() => Hp < 100);
-        Assert.Equal(0, GodPlayerCodw.Money);
+        float money = GodPlayerCodw.Money;
         play.Aim(bot.transform.position, "Mouse0");
         play.Until(() => bot == null);
-        Assert.Equal(100, GodPlayerCodw.Money);
+        Assert.Equal(100, Play.Paid(money));
         Assert.Equal(1, BotAim.kill);
     }
 
@@ -269,8 +273,9 @@ public class GameTests
         var start = baseBot.transform.position;
         play.ShootBotAims(2);
         play.BuyTurret(0);
+        float money = GodPlayerCodw.Money;
         play.Until(() => BotAimwpos12.BazaKille > 0, "dt=0.05");
-        Assert.Equal(300 * BotAimwpos12.BazaKille, GodPlayerCodw.Money);
+        Assert.Equal(300 * BotAimwpos12.BazaKille, Play.Paid(money));
         play.BuyTurret(1);
         play.Until(() => BotAimwpos12.BazaKille >= 12, "dt=0.05");
         Assert.Equal(start, baseBot.transform.position);
@@ -313,9 +318,12 @@ public class GameTests
         var play = new Play();
         play.Line("");
         Assert.Equal("деньги0", Play.Text("Money"));
+        play.Line("x60");
+        Assert.Equal("деньги5", Play.Text("Money"));
         play.ShootBotAims(1);
-        play.Line("");
-        Assert.Equal("деньги100", Play.Text("Money"));
+        play.Line("dt=0");
+        Assert.Equal("деньги" + GodPlayerCodw.Money, Play.Text("Money"));
+        Assert.Equal(100, Play.Paid(5));
         play.Aim(GameObject.Find("portal").transform.position);
         play.Until(() => Play.Player.transform.position.x > 0, "Vertical=1", 50);
         Assert.True(Vector3.Distance(new Vector3(30, 21, -27), Play.Player.transform.position) < 0.5f);

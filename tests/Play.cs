@@ -47,6 +47,14 @@ public class Play
 
     public static GameObject Thing(string tag) => Engine.Scene.First(o => o.tag == tag);
 
+    /// <summary>Money gained or spent since the given sum, less STRELBA's 5 a second: kills pay and
+    /// turrets cost hundreds, and the waits of these tests are shorter than 20 seconds.</summary>
+    public static float Paid(float since)
+    {
+        float change = GodPlayerCodw.Money - since;
+        return change - (change % 100 + 100) % 100;
+    }
+
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
     static Transform Head => Player.transform.Find("head");
