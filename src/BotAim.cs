@@ -114,6 +114,7 @@ public class BotAim : MonoBehaviour
             else
             {
                 GetComponent<UnityEngine.AI.NavMeshAgent>().destination = points[currentPoint].transform.position;
+                distanceToPoint  = Vector3.Distance(transform.position,points[currentPoint].transform.position);
                 // если агент подбежал к точке достаточно близко
                 if (distanceToPoint  < 3)
                 {
