@@ -159,7 +159,7 @@ public class STRELBA : MonoBehaviour
             GodPlayerCodw.Money = GodPlayerCodw.Money - 300;
             TextMes.text = patroni_dla_avtomata.ToString() + "/30";
         }
-        if (ammoMode == "APTECHKA" && Input.GetKeyDown(KeyCode.R) && GodPlayerCodw.Money >= 2000)
+        if (ammoMode == "APTECHKA" && Input.GetKeyDown(KeyCode.R) && GodPlayerCodw.Money >= 2000 && patroni_dla_APTECHKI < 5)
         {
             patroni_dla_APTECHKI = 5;
             GodPlayerCodw.Money = GodPlayerCodw.Money - 2000;

@@ -94,6 +94,11 @@ public class GameTests
         play.Line("R");
         Assert.Equal("5/5", Play.Text("TextMes"));
         Assert.Equal(money - 2000, GodPlayerCodw.Money);
+        play.Line("x400 dt=1");
+        money = GodPlayerCodw.Money;
+        play.Line("R");
+        Assert.True(money >= 2000);
+        Assert.Equal(money, GodPlayerCodw.Money);
     }
 
     [Fact]
