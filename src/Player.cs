@@ -22,9 +22,9 @@ public class Player : MonoBehaviour
     void Update()
     {
         // Scaling by deltaTime keeps movement per second independent of frame rate.
-        float y = Input.GetAxis("Vertical") * speed * Time.deltaTime;//перемещение игрока вперед - назад
+        float z = Input.GetAxis("Vertical") * speed * Time.deltaTime;//перемещение игрока вперед - назад
         float x = Input.GetAxis("Horizontal") * speed * Time.deltaTime;//перемещение игрока влево - вправо
-        transform.Translate(x, 0, y);
+        transform.Translate(x, 0, z);
         float mouseX = Input.GetAxis("Mouse X") * 2;
         // Mouse X turns the whole body; Mouse Y only tilts the head.
         transform.Rotate(0, mouseX, 0);

@@ -37,7 +37,7 @@ public class PlayerController : MonoBehaviour
         {
             TextPlay.text = "Вниманее Боевое положение, уничтожь всех врагов"; 
         }
-        float y = Input.GetAxis("Vertical") * speed;//перемещение игрока вперед - назад
+        float z = Input.GetAxis("Vertical") * speed;//перемещение игрока вперед - назад
         float x = Input.GetAxis("Horizontal") * speed;//перемещение игрока влево - вправо
         // Mouse deltas are scaled by deltaTime and mouseSensivity (500 by default).
         float MouseX = Input.GetAxis("Mouse X") * Time.deltaTime * mouseSensivity;
@@ -55,7 +55,7 @@ public class PlayerController : MonoBehaviour
         rigidbody.angularVelocity = Vector3.zero;
         // Local input is rotated into world space; the current vertical velocity is kept so
         // gravity and falling continue.
-        rigidbody.velocity = transform.rotation * new Vector3(x, rigidbody.velocity.y, y);
+        rigidbody.velocity = transform.rotation * new Vector3(x, rigidbody.velocity.y, z);
         //---------------------Добавить взаимодействие с объектами через raycast------------------------//
         Ray ray = new Ray(head.transform.position, head.transform.forward * 3);
         Debug.DrawRay(head.transform.position, head.transform.forward * 3, Color.white);

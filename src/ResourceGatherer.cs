@@ -24,9 +24,9 @@ public class ResourceGatherer : MonoBehaviour
     void Update()
     {
         // перемещение
-        float x = Input.GetAxis("Vertical") * speed * Time.deltaTime;
-        float z = Input.GetAxis("Horizontal") * speed * Time.deltaTime;
-        transform.Translate(z, 0, x);
+        float z = Input.GetAxis("Vertical") * speed * Time.deltaTime;
+        float x = Input.GetAxis("Horizontal") * speed * Time.deltaTime;
+        transform.Translate(x, 0, z);
         // поворот
         float mouseX = Input.GetAxis("Mouse X") * 2;
         transform.Rotate(0, mouseX, 0);
