@@ -49,7 +49,7 @@ public class BotAim : MonoBehaviour
     {
         hole.transform.LookAt(player.transform.position);
         BotLookPivot.transform.LookAt(player.transform.position);
-        float distanceToPlayer1 = Vector3.Distance(transform.position, player.transform.position);
+        float distanceToPlayer = Vector3.Distance(transform.position, player.transform.position);
         // The kill is counted and paid inside Update, so it happens once, in the frame after Hp
         // first reaches zero, before Destroy takes effect.
         if(Hp<=0)
@@ -73,7 +73,7 @@ public class BotAim : MonoBehaviour
         {
             // Far from the player the bot walks its route at 7.5; if the player is also within 80,
             // the chase block below replaces the destination in the same frame.
-            if(distanceToPlayer1 >3)
+            if(distanceToPlayer >3)
             {
                 GetComponent<UnityEngine.AI.NavMeshAgent>().speed = 7.5f;
                 GetComponent<UnityEngine.AI.NavMeshAgent>().destination = points[currentPoint].transform.position;
@@ -91,7 +91,7 @@ public class BotAim : MonoBehaviour
                     }
                 }
             }
-            if(distanceToPlayer1<80)
+            if(distanceToPlayer<80)
             {
                 GetComponent<UnityEngine.AI.NavMeshAgent>().destination = player.transform.position;
                 hole.transform.LookAt(player.transform.position);
@@ -102,12 +102,12 @@ public class BotAim : MonoBehaviour
                 if (shotTimer > 1)
                 {
                     // заставляем врага выстрелить
-                    Transform bullet1 = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
+                    Transform shot = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
                     // A world-space force on a new Rigidbody; its speed depends on the bullet
                     // prefab's mass.
-                    bullet1.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 6150);
+                    shot.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 6150);
                     // Missed bullets are removed after 3 seconds so they do not pile up.
-                    Destroy(bullet1.gameObject, 3);
+                    Destroy(shot.gameObject, 3);
                     shotTimer = 0;
                 }
             }

@@ -50,7 +50,7 @@ public class BotAimwpos : MonoBehaviour
         BotLookPivot.transform.LookAt(player.transform.position);
         // Read before the Hp check, so points must be valid even on the frame the bot dies.
         float distanceToPoint  = Vector3.Distance(transform.position,points[currentPoint].transform.position);
-        float distanceToPlayer1 = Vector3.Distance(transform.position, player.transform.position);
+        float distanceToPlayer = Vector3.Distance(transform.position, player.transform.position);
         if(Hp<=0)
         {
             gameControl.GetComponent<GameControl>().enemies.Remove(this.gameObject);BazaKill+=1;
@@ -69,7 +69,7 @@ public class BotAimwpos : MonoBehaviour
         {
             if(Hp>0)
             {
-                if(distanceToPlayer1<80)
+                if(distanceToPlayer<80)
                 {
                     // Chasing at 17.5, more than twice the patrol bots' speed.
                     GetComponent<UnityEngine.AI.NavMeshAgent>().speed = 17.5f;
@@ -81,15 +81,15 @@ public class BotAimwpos : MonoBehaviour
                     if (shotTimer > 0.4)
                     {
                         // заставляем врага выстрелить
-                        Transform bullet1 = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
-                        bullet1.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 6150);
-                        Destroy(bullet1.gameObject, 3);
+                        Transform shot = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
+                        shot.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 6150);
+                        Destroy(shot.gameObject, 3);
                         shotTimer = 0;
                     }
                 }
                 // At exactly 80 units neither branch runs, so the bot keeps its previous
                 // destination for that frame.
-                if(distanceToPlayer1> 80)
+                if(distanceToPlayer> 80)
                 {
                     GetComponent<UnityEngine.AI.NavMeshAgent>().speed = 17.5f;
                     GetComponent<UnityEngine.AI.NavMeshAgent>().destination = points[currentPoint].transform.position;

@@ -47,7 +47,7 @@ public class BotAimwpos12 : MonoBehaviour
         hole.transform.LookAt(player.transform.position);
         BotLookPivot.transform.LookAt(player.transform.position);
         float distanceToPoint  = Vector3.Distance(transform.position,points[currentPoint].transform.position);
-        float distanceToPlayer1 = Vector3.Distance(transform.position, player.transform.position);
+        float distanceToPlayer = Vector3.Distance(transform.position, player.transform.position);
         if(Hp<=0)
         {
             gameControl.GetComponent<GameControl>().enemies.Remove(this.gameObject);BazaKille+=1;
@@ -63,7 +63,7 @@ public class BotAimwpos12 : MonoBehaviour
         {
             // Separate checks from the chase below: at exactly 80 only the else branch of the
             // second check runs.
-            if(distanceToPlayer1>80)
+            if(distanceToPlayer>80)
             {
                 GetComponent<UnityEngine.AI.NavMeshAgent>().speed = 7.5f;GetComponent<UnityEngine.AI.NavMeshAgent>().destination = points[currentPoint].transform.position;
                 // если агент подбежал к точке достаточно близко
@@ -79,7 +79,7 @@ public class BotAimwpos12 : MonoBehaviour
                     }
                 }
             }
-            if(distanceToPlayer1<80)
+            if(distanceToPlayer<80)
             {
                 GetComponent<UnityEngine.AI.NavMeshAgent>().destination = player.transform.position;
                 hole.transform.LookAt(player.transform.position);BotLookPivot.transform.LookAt(player.transform.position);
@@ -89,9 +89,9 @@ public class BotAimwpos12 : MonoBehaviour
                 if (shotTimer >1)
                 {
                     // заставляем врага выстрелить
-                    Transform bullet1 = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
-                    bullet1.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 6150);
-                    Destroy(bullet1.gameObject, 3);
+                    Transform shot = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
+                    shot.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 6150);
+                    Destroy(shot.gameObject, 3);
                     shotTimer = 0;
                 }
             }

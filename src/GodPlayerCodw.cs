@@ -170,20 +170,20 @@ public class GodPlayerCodw : MonoBehaviour
         GetComponent<Rigidbody>().velocity = new Vector3(0, fallingVelocity, 0);
         // Angular velocity is cleared so collisions cannot tip the player over.
         GetComponent<Rigidbody>().angularVelocity = new Vector3(0, 0, 0);
-        Ray bRay = new Ray(transform.position, transform.up * -4);
+        Ray groundRay = new Ray(transform.position, transform.up * -4);
         Debug.DrawRay(transform.position, transform.up * -4, Color.blue);
-        RaycastHit bHit;
-        Physics.Raycast(bRay, out bHit,4);
+        RaycastHit groundHit;
+        Physics.Raycast(groundRay, out groundHit,4);
         // A jump needs ground within 4 units below, not the onFloor flag.
-        if(bHit.collider && Input.GetKeyDown(KeyCode.Space) )
+        if(groundHit.collider && Input.GetKeyDown(KeyCode.Space) )
         {
             GetComponent<Rigidbody>().AddForce(transform.up * 500);
         }
-        Ray ray1 = new Ray(headCamera.transform.position,headCamera.transform.forward *3);
+        Ray ray = new Ray(headCamera.transform.position,headCamera.transform.forward *3);
         Debug.DrawRay(headCamera.transform.position, transform.forward *-2, Color.green);
         RaycastHit hit;
         // Interaction reaches 20 units; the ray's direction length does not limit the distance.
-        Physics.Raycast(ray1,out hit,20);
+        Physics.Raycast(ray,out hit,20);
         if(hit.collider)
         {
             infoText.text = ".";

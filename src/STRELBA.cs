@@ -103,21 +103,21 @@ public class STRELBA : MonoBehaviour
         {
             patroni_dla_pistoleta--;
             GetComponent<AudioSource>().PlayOneShot(pistolSound);
-            Transform b =Instantiate(bullet, hole.transform.position, hole.transform.rotation);
-            b.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
-            Destroy(b.gameObject, 3);
+            Transform shot = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
+            shot.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
+            Destroy(shot.gameObject, 3);
             TextMes.text = patroni_dla_pistoleta.ToString() + "/20";
         }
         if (patroni_dla_Drobosha >0 && Input.GetKeyDown(KeyCode.Mouse0)&& ammoMode =="Rifle")
         {
             // One click fires six pellets, each spending a round, so 60 rounds give ten shots.
-            for (int Z = 0; Z < 6; Z++)
+            for (int pellet = 0; pellet < 6; pellet++)
             {
                 patroni_dla_Drobosha--;
                 GetComponent<AudioSource>().PlayOneShot(dropSound);
-                Transform c = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
-                c.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
-                Destroy(c.gameObject, 3);
+                Transform shot = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
+                shot.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
+                Destroy(shot.gameObject, 3);
                 TextMes.text = patroni_dla_Drobosha.ToString() + "/60";
             }
         }
@@ -131,9 +131,9 @@ public class STRELBA : MonoBehaviour
             {
                 patroni_dla_avtomata--;
                 GetComponent<AudioSource>().PlayOneShot(dropSound);
-                Transform g = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
-                g.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
-                Destroy(g.gameObject, 3);
+                Transform shot = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
+                shot.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
+                Destroy(shot.gameObject, 3);
                 strikeTimer = 0;
                 TextMes.text = patroni_dla_avtomata.ToString() + "/30";
             }

@@ -60,9 +60,9 @@ public class pyshkaScript : MonoBehaviour
             if (shotTimer > 0.3f)
             {
                 GetComponent<AudioSource>().PlayOneShot(ShotSound);
-                Transform b = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
-                b.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
-                Destroy(b.gameObject, 3);
+                Transform shot = Instantiate(bullet, hole.transform.position, hole.transform.rotation);
+                shot.GetComponent<Rigidbody>().AddForce(hole.transform.forward * 3000f);
+                Destroy(shot.gameObject, 3);
                 shotTimer = 0;
             }
         }
