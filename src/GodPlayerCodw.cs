@@ -80,7 +80,7 @@ public class GodPlayerCodw : MonoBehaviour
         // Healing needs a charge, health below 100 and medkit mode; it adds 70 with no cap, so 90
         // becomes 160.
         if(patroni_dla_APTECHKI > 0)
-        if(currentHp < 100)
+        if(currentHp < maxHp)
         if(Input.GetKeyDown(KeyCode.Mouse0) && ammoMode == "APTECHKA")
         {
             patroni_dla_APTECHKI --;
@@ -169,7 +169,7 @@ public class GodPlayerCodw : MonoBehaviour
         float fallingVelocity = GetComponent<Rigidbody>().velocity.y;
         GetComponent<Rigidbody>().velocity = new Vector3(0, fallingVelocity, 0);
         // Angular velocity is cleared so collisions cannot tip the player over.
-        GetComponent<Rigidbody>().angularVelocity = new Vector3(0, 0, 0);
+        GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
         Ray groundRay = new Ray(transform.position, transform.up * -4);
         Debug.DrawRay(transform.position, transform.up * -4, Color.blue);
         RaycastHit groundHit;
