@@ -36,7 +36,6 @@ public class Player : MonoBehaviour
         // Negated because in Unity a positive X rotation tilts the head downward, while moving the
         // mouse up gives positive Mouse Y.
         head.transform.rotation = Quaternion.Euler(-headY, headX, 0);
-        //---------------------Добавить взаимодействие с объектами через raycast------------------------//
         Ray ray = new Ray(head.transform.position, head.transform.forward * 3);
         Debug.DrawRay(head.transform.position, head.transform.forward * 3, Color.white);
         RaycastHit hit;

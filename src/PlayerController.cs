@@ -56,7 +56,6 @@ public class PlayerController : MonoBehaviour
         // Local input is rotated into world space; the current vertical velocity is kept so
         // gravity and falling continue.
         rigidbody.velocity = transform.rotation * new Vector3(x, rigidbody.velocity.y, z);
-        //---------------------Добавить взаимодействие с объектами через raycast------------------------//
         Ray ray = new Ray(head.transform.position, head.transform.forward * 3);
         Debug.DrawRay(head.transform.position, head.transform.forward * 3, Color.white);
         RaycastHit hit;
