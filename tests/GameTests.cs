@@ -261,7 +261,7 @@ public class GameTests
     }
 
     [Fact]
-    public void BotAimsBulletCostsABotAimInItsWay2()
+    public void BotAimsBulletCostsABotAimInItsWayTwoHp()
     {
         var play = new Play();
         var front = Play.All<BotAim>().First();
